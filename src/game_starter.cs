@@ -58,7 +58,8 @@ public class game_starter : MonoBehaviour {
         EnemySpawner enemySpawner = GameObject.FindGameObjectWithTag("enemy_spawner").GetComponent<EnemySpawner>();
         enemySpawner.Enabled = false;
         enemySpawner.enemyCount = 0;
-        // When set, no level is loaded and gui_script is never assigned.
+        gui_script = Camera.main.GetComponent<GameUI>();
+        // When set, the scene keeps its level as placed and no level is loaded.
         if (play_it_is)
         {
             GameManager gm = Camera.main.GetComponent<GameManager>();
@@ -108,7 +109,6 @@ public class game_starter : MonoBehaviour {
             }
         }
 
-        gui_script = Camera.main.GetComponent<GameUI>();
         // Mode -1 holds the briefing state until start_the_game sets 0.
         gui_script.Mode = -1;
     }
