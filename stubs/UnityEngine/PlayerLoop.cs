@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class PlayerLoop
 	{
 		public const float step = 0.02f;
-		public static List<GameObject> scene = new List<GameObject>();
+		internal static List<GameObject> scene = new List<GameObject>();
 		public static List<string> drawn = new List<string>();
 		internal static List<string> names = new List<string>();
 		static List<Action> builds = new List<Action>();
