@@ -38,12 +38,12 @@ namespace UnityEngine
 		// The old scene's objects go; Awake then OnEnable once the whole new scene is built.
 		public static void Load(int index)
 		{
-			scene.ToArray().ToList().ForEach(Object.Destroy);
+			scene.ToList().ForEach(Object.Destroy);
 			Application.loadedLevel = index;
 			building = true;
 			builds[index]();
 			building = false;
-			scene.ToArray().ToList().ForEach(Enter);
+			scene.ToList().ForEach(Enter);
 		}
 
 		internal static void Enter(GameObject g)
