@@ -258,7 +258,9 @@ public class GameUI : MonoBehaviour
 			// Until a PlayerController exists, each GUI pass searches for it again and takes the
 			// weapon from that same object.
 			play = (PlayerController)FindObjectOfType(typeof(PlayerController));
+			if(play){
 			weapon = play.GetComponent<WeaponController>();
+			}
 			}
 			break;
 		case 1:
