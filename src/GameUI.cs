@@ -100,7 +100,7 @@ public class GameUI : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		game = (GameManager)FindObjectOfType(typeof(GameManager));
 		play = (PlayerController)FindObjectOfType(typeof(PlayerController));

@@ -82,7 +82,7 @@ public Rect main_bgR = new Rect(0,0,1280,160);
 	
 private  int unlocked_missions;
 void Start(){
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// On first run the unlocked count is seeded to 1, so mission 1 is playable.
 		if(!PlayerPrefs.HasKey("unlocked_mission")){
 			PlayerPrefs.SetInt("unlocked_mission",1);
@@ -94,7 +94,7 @@ void Start(){
 			ads_obj.SendMessage("distribute_ads");
 			}
 			
-			Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
 
 
