@@ -62,7 +62,6 @@ public class game_starter : MonoBehaviour {
         // When set, the scene keeps its level as placed and no level is loaded.
         if (play_it_is)
         {
-            GameManager gm = Camera.main.GetComponent<GameManager>();
             return;
         }
 
