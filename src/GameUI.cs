@@ -277,8 +277,8 @@ public class GameUI : MonoBehaviour
 			show_ads();
 			}
 			
-			GUI.DrawTexture(new Rect(0,0,1280,800),mission_bg);
-			GUI.DrawTexture(new Rect(0,0,1280,800),bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),mission_bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),bg);
 			
 			if(game_status){
 			
@@ -350,7 +350,7 @@ public class GameUI : MonoBehaviour
 			Time.timeScale =0.0f;
 			
 			
-			GUI.DrawTexture(new Rect(0,0,1280,800),mission_bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),mission_bg);
 			GUI.DrawTexture(pause_bgR,pause_bg);
 			
 			

@@ -168,7 +168,7 @@ public void OnGUI(){
 		if (is_level_selection)
 		{
 		
-			GUI.DrawTexture(new Rect(0,0,1280,800),level_selection_bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),level_selection_bg);
 		
 		
 
